@@ -139,7 +139,7 @@ public class KillHuman : MonoBehaviour {
 					isCaught = true;
 					Destroy (GameObject.Find ("ManB").GetComponent<SWS.splineMove> ());
 					Destroy (GameObject.Find ("ManB").gameObject);
-					ManA.SetActive (true);
+					ManB.SetActive (true);
 					GameManager.Instance.hurdlesMoney +=50;
 					GameObject.Find ("CoinsVal").GetComponent<Text>().text = "" + GameManager.Instance.hurdlesMoney;
 					PlayerPrefs.SetInt ("TotalCoins", coins + GameManager.Instance.hurdlesMoney);
@@ -158,7 +158,7 @@ public class KillHuman : MonoBehaviour {
 					isCaught = true;
 					Destroy (GameObject.Find ("ManC").GetComponent<SWS.splineMove> ());
 					Destroy (GameObject.Find ("ManC").gameObject);
-					ManA.SetActive (true);
+					ManC.SetActive (true);
 					GameManager.Instance.hurdlesMoney +=50;
 					GameObject.Find ("CoinsVal").GetComponent<Text>().text = "" + GameManager.Instance.hurdlesMoney;
 					PlayerPrefs.SetInt ("TotalCoins", coins + GameManager.Instance.hurdlesMoney);
@@ -177,7 +177,7 @@ public class KillHuman : MonoBehaviour {
 					isCaught = true;
 					Destroy (GameObject.Find ("ManD").GetComponent<SWS.splineMove> ());
 					Destroy (GameObject.Find ("ManD").gameObject);
-					ManA.SetActive (true);
+					ManD.SetActive (true);
 					GameManager.Instance.hurdlesMoney +=50;
 					GameObject.Find ("CoinsVal").GetComponent<Text>().text = "" + GameManager.Instance.hurdlesMoney;
 					PlayerPrefs.SetInt ("TotalCoins", coins + GameManager.Instance.hurdlesMoney);

@@ -158,5 +158,6 @@ public class dinoSelection : MonoBehaviour
 
 	public void GameQuit()
 	{
+		Application.Quit ();
 	}
 }
