@@ -51,7 +51,7 @@ public static class Program
 			PlayerLoop.Press (Enum.Parse<KeyCode> (words [1]));
 			break;
 		case "wait":
-			for (int frames = (int)Math.Round (float.Parse (words [1]) * 60); frames > 0 && !PlayerLoop.quit; frames--)
+			for (int frames = (int)Math.Round (float.Parse (words [1]) * 60); frames > 0; frames--)
 				PlayerLoop.Frame ();
 			return;
 		case "show":
@@ -68,7 +68,7 @@ public static class Program
 	}
 
 	// Any object of the scene, active or not.
-	static GameObject Named (string name)
+	public static GameObject Named (string name)
 	{
 		return PlayerLoop.objects.First (g => g.name == name);
 	}
