@@ -23,16 +23,17 @@ public class iTween : MonoBehaviour
 		if (args.Contains ("y")) to.y = Convert.ToSingle (args ["y"]);
 		if (args.Contains ("z")) to.z = Convert.ToSingle (args ["z"]);
 		float time = args.Contains ("time") ? Convert.ToSingle (args ["time"]) : 1f;
-		target.AddComponent<iTween> ().StartCoroutine (Rotate (target.transform, from, to, time));
+		var tween = target.AddComponent<iTween> ();
+		tween.StartCoroutine (tween.Rotate (target.transform, from, to, time));
 	}
 
-	static IEnumerator Rotate (Transform target, Vector3 from, Vector3 to, float time)
+	IEnumerator Rotate (Transform target, Vector3 from, Vector3 to, float time)
 	{
 		for (float start = Time.time; Time.time < start + time;) {
 			target.localEulerAngles = from + (to - from) * ((Time.time - start) / time);
 			yield return null;
 		}
 		target.localEulerAngles = to;
-		Destroy (target.GetComponent<iTween> ());
+		Destroy (this);
 	}
 }
