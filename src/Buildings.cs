@@ -10,6 +10,7 @@ public class Buildings : MonoBehaviour
 	public Transform particle;
 	private int val;
 	int coins;
+	bool isonce = false;
 
 	public GameObject BrokenBuilding; 
 	// Use this for initialization
@@ -29,8 +30,9 @@ public class Buildings : MonoBehaviour
 	{
 		// The string lookup of this component's own type always succeeds while this script runs;
 		// only the Player tag really filters.
-		if ((bool)this.gameObject.GetComponent("Buildings") && col.gameObject.tag == "Player")
+		if ((bool)this.gameObject.GetComponent("Buildings") && col.gameObject.tag == "Player" && isonce == false)
 		{
+			isonce = true;
 			if (BrokenBuilding != null) {
 				Instantiate (BrokenBuilding, new Vector3 (gameObject.transform.localPosition.x, -1.17f, gameObject.transform.localPosition.z), Quaternion.identity);
 			}

@@ -131,8 +131,6 @@ public class GameLogic : MonoBehaviour {
 		// isonce keeps the complete screen from firing every frame once the target is reached.
 		if (GameManager.Instance.hurdlesMoney >= targetcoins && !isonce) {
 			isonce = true;
-			// Cleared so showLevelComplete's isGameOver guard lets the screen open.
-			GameManager.Instance.isGameOver = false;
 
 			showLevelComplete ();
 		}

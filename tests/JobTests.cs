@@ -168,13 +168,16 @@ public class JobTests
 		Assert.True (Of<Camera> ("FrontCamera").enabled);
 		Assert.True (Of<AudioSource> ("gameplay_level_fail").isPlaying);
 		Assert.Equal (1, Written ("ad: AdMob interstitial"));
+		Run (Enumerable.Range (1, 7).Select (i => "hit Building" + i).ToArray ());
+		Assert.False (On ("LevelComplete"));
+		Assert.Equal (1, Preferences.Instance.Level);
 	}
 
 	[Fact]
 	public void SmashingPaysThirtyCoinsAndRemovesWhatWasHit ()
 	{
 		PlayerPrefs.SetInt ("TotalCoins", 100);
-		Play (2, "hit Building1", "hit Car1", "hit Hurdle1");
+		Play (2, "hit Building1", "hit Building1", "hit Car1", "hit Hurdle1");
 		Assert.Equal ("90", TextOf ("CoinsVal"));
 		Assert.Equal (190, PlayerPrefs.GetInt ("TotalCoins"));
 		Assert.Equal ("splineMove paused", Of<SWS.splineMove> ("Car1").ToString ());
