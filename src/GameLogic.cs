@@ -176,6 +176,7 @@ public class GameLogic : MonoBehaviour {
 					if (LevelTime <= 15 && LevelTime > 0.0f) {
 						GameObject.Find ("Timer").GetComponent<Text> ().color = Color.red;
 					} else if (LevelTime == 0.0f) {
+						isTimeStart = false;
 						GameManager.Instance.isGameComplete = false;
 						showLevelFail ();
 					}
