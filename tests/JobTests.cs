@@ -229,6 +229,11 @@ public class JobTests
 		Assert.True (On ("ArmyPanel"));
 		Assert.False (Exists ("ArmyTruck"));
 		Assert.Equal (50, PlayerPrefs.GetInt ("TotalCoins"));
+		Run ("wait 1.5", "put Player -30 0 0", "Attack");
+		Assert.True (On ("ManCPanel"));
+		Run ("wait 1.5", "put Player 0 0 -30", "Attack");
+		Assert.True (On ("ManDPanel"));
+		Assert.False (On ("ManAPanel"));
 	}
 
 	[Fact]
