@@ -203,13 +203,6 @@ public class GameLogic : MonoBehaviour {
 				increaseAngle = false;
 			}
 
-			Vector3 befAngle = new Vector3 (GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.x,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.y,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.z);
-
-			Vector3 aftAngle = new Vector3 (GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.x,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.y + angle,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.z);
 				
 			iTween.RotateTo (GameObject.FindWithTag ("MainCamera"), iTween.Hash ("y", 
 				(GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.y + angle),
@@ -229,13 +222,6 @@ public class GameLogic : MonoBehaviour {
 			}
 
 
-			Vector3 befAngle = new Vector3 (GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.x,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.y,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.z);
-
-			Vector3 aftAngle = new Vector3 (GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.x,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.y - angle,
-				GameObject.FindWithTag ("MainCamera").transform.localEulerAngles.z);
 			
 			// Both branches add angle to the current y; in this branch angle shrinks, swinging the
 			// camera back.
