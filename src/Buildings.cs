@@ -30,7 +30,7 @@ public class Buildings : MonoBehaviour
 	{
 		// The string lookup of this component's own type always succeeds while this script runs;
 		// only the Player tag really filters.
-		if ((bool)this.gameObject.GetComponent("Buildings") && col.gameObject.tag == "Player" && isonce == false)
+		if (this.gameObject.GetComponent("Buildings") && col.gameObject.tag == "Player" && isonce == false)
 		{
 			isonce = true;
 			if (BrokenBuilding != null) {

@@ -31,7 +31,7 @@ public class CarPoint:MonoBehaviour
 
 	void OnCollisionEnter(Collision col)
 	{
-		if ((bool)this.gameObject.GetComponent("CarPoint") && col.gameObject.tag == "Player")
+		if (this.gameObject.GetComponent("CarPoint") && col.gameObject.tag == "Player")
 		{
 			// Removing the box collider stops further OnCollisionEnter calls from this car, so it
 			// pays out only once.
@@ -54,7 +54,7 @@ public class CarPoint:MonoBehaviour
 				GameObject.Find ("carDestruction").GetComponent<AudioSource> ().Play ();
 			}
 			// Only cars moving on a spline get paused; parked cars have no splineMove.
-			if ((bool)this.gameObject.GetComponent<SWS.splineMove>())
+			if (this.gameObject.GetComponent<SWS.splineMove>())
 			{
 				this.gameObject.GetComponent<SWS.splineMove> ().Pause (0.0f);
 			}
