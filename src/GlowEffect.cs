@@ -33,8 +33,8 @@ public class GlowEffect : MonoBehaviour {
 			this.gameObject.GetComponent<Image>().color = new Color (1.0f, 1.0f, 1.0f, alphaVal); 
 		} else {
 			StopAllCoroutines ();
-			// The yield below lets StopAllCoroutines end this run, so line 39 is not reached and
-			// only the new chain keeps going.
+			// The yield below lets StopAllCoroutines end this run, so the increaseAlpha call after
+			// the else is not reached and only the new chain keeps going.
 			StartCoroutine (decreaseAlpha ());
 			yield return new WaitForSeconds (0.001f);
 		}
